@@ -1,31 +1,13 @@
 using System;
-using System.IO;
 using ASCOM.DeviceInterface;
 using ASCOM.RenlaBex;
 using ASCOM.Utilities;
 using Xunit;
 
-// The tests share CameraHandler's static state and the environment, so they run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace FilterWheel.Tests
 {
-	public class DriverTests : IDisposable
+	public class DriverTests : TestEnvironment
 	{
-		const string DriverId = "ASCOM.RenlaBex.ETHStandaloneFilterWheel";
-		readonly string folder = Path.Combine(Path.GetTempPath(), "fw-tests-" + Guid.NewGuid().ToString("N"));
-
-		public DriverTests()
-		{
-			Directory.CreateDirectory(folder);
-			Environment.SetEnvironmentVariable("ASCOM_PROFILE", folder);
-		}
-
-		public void Dispose()
-		{
-			Directory.Delete(folder, true);
-		}
-
 		static string Registered()
 		{
 			using (Profile p = new Profile { DeviceType = "FilterWheel" })
@@ -46,7 +28,7 @@ namespace FilterWheel.Tests
 		[Fact]
 		public void J2_Identity()
 		{
-			IFilterWheelV2 wheel = new ETHStandaloneFilterWheel();
+			IFilterWheelV2 wheel = NewDriver();
 			Version version = typeof(ETHStandaloneFilterWheel).Assembly.GetName().Version;
 			Assert.Equal("Northwind ETH Standalone Filter Wheel driver", wheel.Name);
 			Assert.Equal("Northwind ETH Standalone Filter Wheel", wheel.Description);
