@@ -26,8 +26,8 @@ namespace ASCOM.RenlaBex
 
         /// <summary>
         /// For each enumerated ID this opens a short-lived handle and checks the wheel's connected
-        /// flag. It lists the wheel's description only when that flag is set, so IDs that fail get
-        /// no list entry.
+        /// flag. It lists the wheel's description only when that flag is set; IDs that fail are
+        /// removed from CameraIds, so that each list index gives its own wheel's ID.
         /// </summary>
         public void CameraScanDone()
         {
@@ -73,6 +73,10 @@ namespace ASCOM.RenlaBex
                         Driver.filtersUnInitialize(CameraHandle);
                         Driver.filtersRelease(CameraHandle);
                     }
+                    else
+                    {
+                        CameraIds.RemoveAt(cidx--);
+                    }
                 }
             }
         }
@@ -90,12 +94,12 @@ namespace ASCOM.RenlaBex
             {
                 SelectedCameraId = "";
             }
-            this.Dispose();
+            this.Close();
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            this.Dispose();
+            this.Close();
         }
 
         private void listBoxCameras_DoubleClick(object sender, EventArgs e)
@@ -109,7 +113,7 @@ namespace ASCOM.RenlaBex
             {
                 SelectedCameraId = "";
             }
-            this.Dispose();
+            this.Close();
         }
     }
 }
