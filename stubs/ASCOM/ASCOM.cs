@@ -27,9 +27,7 @@ namespace ASCOM
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ServedClassNameAttribute : Attribute
 	{
-		public ServedClassNameAttribute(string servedClassName) { DisplayName = servedClassName; }
-
-		public string DisplayName { get; private set; }
+		public ServedClassNameAttribute(string servedClassName) { }
 	}
 }
 
