@@ -1,28 +1,19 @@
 using System;
 using ASCOM.DeviceInterface;
 using ASCOM.RenlaBex;
-using ASCOM.Utilities;
 using Xunit;
 
 namespace FilterWheel.Tests
 {
 	public class DriverTests : TestEnvironment
 	{
-		static string Registered()
-		{
-			using (Profile p = new Profile { DeviceType = "FilterWheel" })
-			{
-				return p.GetValue(DriverId, "", "");
-			}
-		}
-
 		[Fact]
 		public void J1_RegisterAndUnregisterFollowTheProfile()
 		{
 			ETHStandaloneFilterWheel.RegisterASCOM(typeof(ETHStandaloneFilterWheel));
-			Assert.Equal("Northwind ETH Standalone Filter Wheel", Registered());
+			Assert.Equal("Northwind ETH Standalone Filter Wheel", ProfileValue(""));
 			ETHStandaloneFilterWheel.UnregisterASCOM(typeof(ETHStandaloneFilterWheel));
-			Assert.Equal("", Registered());
+			Assert.Equal("", ProfileValue(""));
 		}
 
 		[Fact]

@@ -34,13 +34,15 @@ namespace FilterWheel.Tests
 			File.WriteAllLines(Path.Combine(Folder, "wheels.txt"), lines);
 		}
 
+		protected static string ProfileValue(string name)
+		{
+			using (Profile p = new Profile { DeviceType = "FilterWheel" })
+				return p.GetValue(DriverId, name, "");
+		}
+
 		protected static string SavedId
 		{
-			get
-			{
-				using (Profile p = new Profile { DeviceType = "FilterWheel" })
-					return p.GetValue(DriverId, "camera id", "");
-			}
+			get { return ProfileValue("camera id"); }
 			set
 			{
 				using (Profile p = new Profile { DeviceType = "FilterWheel" })
