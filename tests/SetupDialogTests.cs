@@ -38,9 +38,14 @@ namespace FilterWheel.Tests
 			return form => form.BeginInvoke((Action)form.Controls.OfType<Button>().First(b => b.Text == button).PerformClick);
 		}
 
+		static TextBox IdBox(Form form)
+		{
+			return form.Controls.OfType<TextBox>().Single();
+		}
+
 		static Action<Form> Type(string id)
 		{
-			return form => form.Controls.OfType<TextBox>().Single().Text = id;
+			return form => IdBox(form).Text = id;
 		}
 
 		[Fact]
@@ -48,7 +53,7 @@ namespace FilterWheel.Tests
 		{
 			string title = null, shown = null, shownAgain = null;
 			Drive(NewDriver(),
-				form => { title = form.Text; shown = form.Controls.OfType<TextBox>().Single().Text; },
+				form => { title = form.Text; shown = IdBox(form).Text; },
 				Type("13"), Click("OK"));
 			Assert.Equal("Northwind ETH Standalone Filter Wheel Setup", title);
 			Assert.Equal("", shown);
@@ -58,7 +63,7 @@ namespace FilterWheel.Tests
 			wheel.Connected = true;
 			Assert.Equal(new[] { "Ha", "OIII" }, wheel.Names);
 
-			Drive(NewDriver(), form => shownAgain = form.Controls.OfType<TextBox>().Single().Text, Type("abc"), Click("OK"));
+			Drive(NewDriver(), form => shownAgain = IdBox(form).Text, Type("abc"), Click("OK"));
 			Assert.Equal("13", shownAgain);
 			Assert.Equal("13", SavedId);
 		}

@@ -33,7 +33,6 @@ typedef struct {
 typedef struct {
 	int used;
 	int initialized;
-	uint32_t position;
 	wheel_t wheel;
 } handle_t;
 
@@ -206,7 +205,6 @@ unsigned char filtersSetFilter(uint32_t h, uint32_t index)
 	handle_t *handle = find_handle(h);
 	if (!handle || index >= handle->wheel.count)
 		return 0;
-	handle->position = index;
 	fprintf(stderr, "sfweth: wheel %u moves to filter %u (%s)\n", handle->wheel.id, index, handle->wheel.filters[index].name);
 	return 1;
 }
@@ -216,7 +214,6 @@ unsigned char filtersReinitFilterWheel(uint32_t h)
 	handle_t *handle = find_handle(h);
 	if (!handle)
 		return 0;
-	handle->position = 0;
 	fprintf(stderr, "sfweth: wheel %u re-initialised, back at filter 0\n", handle->wheel.id);
 	return 1;
 }
