@@ -54,10 +54,12 @@ namespace ASCOM.RenlaBex
                     if(CameraHandle != 0xFFFFFFFF && CameraHandle != 0)
                     {
                         // This is a second initialize and check after the wait. A wheel that still
-                        // does not report connected is dropped by marking its handle invalid.
+                        // does not report connected is released and dropped as an invalid handle.
                         Driver.filtersInitialize(CameraHandle);
                         if(Driver.filtersGetBoolean(CameraHandle, 0, out wnd) == 0 || wnd == 0)
                         {
+                            Driver.filtersUnInitialize(CameraHandle);
+                            Driver.filtersRelease(CameraHandle);
                             CameraHandle = 0xFFFFFFFF;
                         }
                     }

@@ -109,7 +109,7 @@ namespace ASCOM.RenlaBex
 				string GlobalEventName = @"Global\CZ_MORAVIAN_INSTRUMENTS_ASCOM_CAMERA_LOCK_" + CameraId.ToString();
 				try
 				{
-					EventWaitHandle.OpenExisting(GlobalEventName);
+					EventWaitHandle.OpenExisting(GlobalEventName).Close();
 					return false;
 				}
 				catch

@@ -354,8 +354,9 @@ namespace ASCOM.RenlaBex
             // The action name is compared without regard to case.
             if (actionName.ToUpper() == actionInitFiltres.ToUpper())
             {
-				// The return code is ignored, and the result is always "ok".
-				Driver.filtersReinitFilterWheel(CameraHandle);
+				// A failed call, as with no handle while not connected, throws.
+				if (Driver.filtersReinitFilterWheel(CameraHandle) == 0)
+					throw new ASCOM.DriverException("Filter Wheel not ready.");
 				return ("ok");
             }
 			throw new ASCOM.ActionNotImplementedException(actionName);

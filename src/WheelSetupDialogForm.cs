@@ -43,6 +43,7 @@ namespace ASCOM.RenlaBex
 			if (cb.listBoxCameras.Items.Count == 0)
 			{
 				MessageBox.Show("No filter wheel found", "Filter Wheel", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				cb.Dispose();
 			}
 			else
 			{
@@ -55,6 +56,7 @@ namespace ASCOM.RenlaBex
 					// DoSetupDialog reads CameraIdText after any close.
 					CameraIdText = textBoxCameraID.Text;
 				}
+				cb.Dispose();
 				cb = null;
 			}
 		}
