@@ -47,16 +47,16 @@ namespace ASCOM.RenlaBex
                         Stopwatch w = new Stopwatch();
                         w.Start();
                         // This polls every 100 ms, for about one second at most, until the call
-                        // succeeds and flag 0 (connected) is nonzero. A wheel that never answers
+                        // succeeds and the connected flag is nonzero. A wheel that never answers
                         // just ends the wait.
-                        do { System.Threading.Thread.Sleep(100); } while( w.ElapsedMilliseconds <= 1000 && (Driver.filtersGetBoolean(CameraHandle, 0, out wnd) == 0 || wnd == 0) );
+                        do { System.Threading.Thread.Sleep(100); } while( w.ElapsedMilliseconds <= 1000 && (Driver.filtersGetBoolean(CameraHandle, Driver.gbConnected, out wnd) == 0 || wnd == 0) );
                     }
                     if(CameraHandle != 0xFFFFFFFF && CameraHandle != 0)
                     {
                         // This is a second initialize and check after the wait. A wheel that still
                         // does not report connected is released and dropped as an invalid handle.
                         Driver.filtersInitialize(CameraHandle);
-                        if(Driver.filtersGetBoolean(CameraHandle, 0, out wnd) == 0 || wnd == 0)
+                        if(Driver.filtersGetBoolean(CameraHandle, Driver.gbConnected, out wnd) == 0 || wnd == 0)
                         {
                             Driver.filtersUnInitialize(CameraHandle);
                             Driver.filtersRelease(CameraHandle);
@@ -66,9 +66,8 @@ namespace ASCOM.RenlaBex
                     if (CameraHandle != 0xFFFFFFFF && CameraHandle != 0)
                     {
                         StringBuilder name = new StringBuilder(256);
-                        // Index 0 is the description. The limit of 255 leaves room in the 256-char
-                        // buffer for the terminator.
-                        Driver.filtersGetString(CameraHandle, 0, 255, name);
+                        // The limit of 255 leaves room in the 256-char buffer for the terminator.
+                        Driver.filtersGetString(CameraHandle, Driver.gsFWDescription, 255, name);
                         listBoxCameras.Items.Add(name.ToString() + " (id=" + camId.ToString() + ")");
                         // The handle is released right after reading, so a later connect creates
                         // its own.

@@ -148,7 +148,7 @@ namespace ASCOM.RenlaBex
 					byte wnd = 0;
 					// The flag and the return code are not checked here. Success depends only on
 					// create returning a handle.
-					Driver.filtersGetBoolean(ce.CameraHandle, 0, out wnd);
+					Driver.filtersGetBoolean(ce.CameraHandle, Driver.gbConnected, out wnd);
 				}
 				else
 				{

@@ -221,9 +221,9 @@ namespace ASCOM.RenlaBex
 			}
 			uint count = 0;
 			FilterCount = 0;
-			// Index 5 is giFilters, and a nonzero return means success. On failure the count stays
-			// 0 and the arrays are left as they were.
-			if (Driver.filtersGetInteger(CameraHandle, 5, out count) != 0)
+			// A nonzero return means success. On failure the count stays 0 and the arrays are left
+			// as they were.
+			if (Driver.filtersGetInteger(CameraHandle, Driver.giFilters, out count) != 0)
 			{
 				FilterCount = count;
 			}
