@@ -36,7 +36,7 @@ namespace ASCOM.RenlaBex
                 for (int cidx = 0; cidx < CameraIds.Count; cidx++ )
                 {
                     uint camId = (uint)CameraIds[cidx];
-                    byte wnd = 0;
+                    byte connected = 0;
 
                     uint CameraHandle = 0xFFFFFFFF;
                     // The callers treat both 0 and 0xFFFFFFFF as "no handle".
@@ -49,14 +49,14 @@ namespace ASCOM.RenlaBex
                         // This polls every 100 ms, for about one second at most, until the call
                         // succeeds and the connected flag is nonzero. A wheel that never answers
                         // just ends the wait.
-                        do { System.Threading.Thread.Sleep(100); } while( w.ElapsedMilliseconds <= 1000 && (Driver.filtersGetBoolean(CameraHandle, Driver.gbConnected, out wnd) == 0 || wnd == 0) );
+                        do { System.Threading.Thread.Sleep(100); } while( w.ElapsedMilliseconds <= 1000 && (Driver.filtersGetBoolean(CameraHandle, Driver.gbConnected, out connected) == 0 || connected == 0) );
                     }
                     if(CameraHandle != 0xFFFFFFFF && CameraHandle != 0)
                     {
                         // This is a second initialize and check after the wait. A wheel that still
                         // does not report connected is released and dropped as an invalid handle.
                         Driver.filtersInitialize(CameraHandle);
-                        if(Driver.filtersGetBoolean(CameraHandle, Driver.gbConnected, out wnd) == 0 || wnd == 0)
+                        if(Driver.filtersGetBoolean(CameraHandle, Driver.gbConnected, out connected) == 0 || connected == 0)
                         {
                             Driver.filtersUnInitialize(CameraHandle);
                             Driver.filtersRelease(CameraHandle);

@@ -145,10 +145,10 @@ namespace ASCOM.RenlaBex
 				if (ce.CameraHandle != 0xFFFFFFFF)
 				{
 					Driver.filtersInitialize(ce.CameraHandle);
-					byte wnd = 0;
+					byte connected = 0;
 					// The flag and the return code are not checked here. Success depends only on
 					// create returning a handle.
-					Driver.filtersGetBoolean(ce.CameraHandle, Driver.gbConnected, out wnd);
+					Driver.filtersGetBoolean(ce.CameraHandle, Driver.gbConnected, out connected);
 				}
 				else
 				{
