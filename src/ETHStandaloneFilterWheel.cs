@@ -207,8 +207,6 @@ namespace ASCOM.RenlaBex
 
 		void OnCameraConnected()
 		{
-            FilterCount = 0;
-
 			StringBuilder Filter = new StringBuilder(256);
 			uint color;
 			int offset, i;
@@ -326,22 +324,15 @@ namespace ASCOM.RenlaBex
 			// keeps the current ID.
 			F.ShowDialog();
 
-			uint OldCameraId = CameraId;
-
 			try
 			{
                 if (F.CameraIdText != "")
                 {
                     CameraId = UInt32.Parse(F.CameraIdText);
                 }
-                else
-                {
-                    CameraId = OldCameraId;
-                }
 			}
 			catch
 			{
-				CameraId = OldCameraId;
 			}
 			// Settings are saved even when unchanged. A new ID is used at the next connect.
 			SaveSettings();
@@ -399,8 +390,7 @@ namespace ASCOM.RenlaBex
 			get
 			{
 				Version version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-				string driverInfo = String.Format(CultureInfo.InvariantCulture, "{0}.{1}", version.Major, version.Minor);
-				return driverInfo;
+				return String.Format(CultureInfo.InvariantCulture, "{0}.{1}", version.Major, version.Minor);
 			}
 		}
 
