@@ -8,7 +8,7 @@ namespace FilterWheel.Tests
 	public class DriverTests : TestEnvironment
 	{
 		[Fact]
-		public void J1_RegisterAndUnregisterFollowTheProfile()
+		public void RegisterAndUnregisterFollowTheProfile()
 		{
 			ETHStandaloneFilterWheel.RegisterASCOM(typeof(ETHStandaloneFilterWheel));
 			Assert.Equal("Northwind ETH Standalone Filter Wheel", ProfileValue(""));
@@ -17,7 +17,7 @@ namespace FilterWheel.Tests
 		}
 
 		[Fact]
-		public void J2_Identity()
+		public void Identity()
 		{
 			IFilterWheelV2 wheel = NewDriver();
 			Version version = typeof(ETHStandaloneFilterWheel).Assembly.GetName().Version;

@@ -49,7 +49,7 @@ namespace FilterWheel.Tests
 		}
 
 		[Fact]
-		public void J3_OkSavesATypedIdForANewDriverAndKeepsItForANonNumericOne()
+		public void OkSavesATypedIdForANewDriverAndKeepsItForANonNumericOne()
 		{
 			string title = null, shown = null, shownAgain = null;
 			Drive(NewDriver(),
@@ -69,7 +69,7 @@ namespace FilterWheel.Tests
 		}
 
 		[Fact]
-		public void J4_BrowseListsTheAnsweringWheelsAndTheChosenOneGivesItsOwnId()
+		public void BrowseListsTheAnsweringWheelsAndTheChosenOneGivesItsOwnId()
 		{
 			string[] listed = null;
 			bool enabled = false;

@@ -9,7 +9,7 @@ namespace FilterWheel.Tests
 	public class WheelTests : TestEnvironment
 	{
 		[Fact]
-		public void J6_J7_ConnectWithIdZeroTakesTheFirstWheelAndKeepsItsId()
+		public void ConnectWithIdZeroTakesTheFirstWheelAndKeepsItsId()
 		{
 			IFilterWheelV2 wheel = NewDriver();
 			Assert.Equal(new[] { "<no filters>" }, wheel.Names);
@@ -29,7 +29,7 @@ namespace FilterWheel.Tests
 		}
 
 		[Fact]
-		public void J6_ConnectUsesTheSavedId()
+		public void ConnectUsesTheSavedId()
 		{
 			SavedId = "13";
 			IFilterWheelV2 wheel = NewDriver();
@@ -39,7 +39,7 @@ namespace FilterWheel.Tests
 		}
 
 		[Fact]
-		public void J6_AnAbsentWheelIsNotReady()
+		public void AnAbsentWheelIsNotReady()
 		{
 			SavedId = "99";
 			IFilterWheelV2 wheel = NewDriver();
@@ -50,7 +50,7 @@ namespace FilterWheel.Tests
 		}
 
 		[Fact]
-		public void J6_J10_TheFilterRoleIsHeldByOneDriverUntilItDisconnects()
+		public void TheFilterRoleIsHeldByOneDriverUntilItDisconnects()
 		{
 			SavedId = "11";
 			IFilterWheelV2 first = NewDriver(), second = NewDriver();
@@ -67,7 +67,7 @@ namespace FilterWheel.Tests
 		}
 
 		[Fact]
-		public void J10_ACameraRoleAndTheFilterRoleShareOneEntryUntilBothLeave()
+		public void ACameraRoleAndTheFilterRoleShareOneEntryUntilBothLeave()
 		{
 			SavedId = "13";
 			Assert.True(CameraHandler.ConnectCamera(13, true, false));
@@ -84,7 +84,7 @@ namespace FilterWheel.Tests
 		}
 
 		[Fact]
-		public void J8_PositionMovesTheWheelWithinRangeOnly()
+		public void PositionMovesTheWheelWithinRangeOnly()
 		{
 			SavedId = "11";
 			IFilterWheelV2 wheel = NewDriver();
@@ -105,7 +105,7 @@ namespace FilterWheel.Tests
 		}
 
 		[Fact]
-		public void J9_InitFiltersInAnyCaseAndNoOtherAction()
+		public void InitFiltersInAnyCaseAndNoOtherAction()
 		{
 			IFilterWheelV2 wheel = NewDriver();
 			wheel.Connected = true;
